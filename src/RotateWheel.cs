@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class RotateWheel : MonoBehaviour {
+	private float x;
+	private float y;
+	private float z;
+	// Use this for initialization
+	void Start () {
+		x = -200000;
+		y = 0;
+		z = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		transform.Rotate(x * Time.deltaTime, y * Time.deltaTime, z * Time.deltaTime);
+	}
+}
