@@ -70,7 +70,7 @@ public class PlayerControl : MonoBehaviour {
 				if (Input.GetKey(KeyCode.RightArrow))
 				   acceleDirect.y = -acceleSensitivity - 1.0f;
 				
-				if (Input.GetKeyUp(KeyCode.LeftArrow) || Input.GetKeyUp(KeyCode.RightArrow))
+				if (!Input.GetKey(KeyCode.LeftArrow) && !Input.GetKey(KeyCode.RightArrow))
 				   acceleDirect.y = 0.0f;
 			 
 			 	transform.Translate(new Vector3(0, 0, (speed += acceleration) * Time.deltaTime));
@@ -118,23 +118,6 @@ public class PlayerControl : MonoBehaviour {
 			if (realSpeed > 280){
 				acceleration = 0.000f;
 			}
-		
-			if (Input.GetKeyDown(KeyCode.Escape)){
-				if (Time.timeScale == 0){
-					onPause = false;
-					Time.timeScale = 1;
-					GameObject.Find("GUI_Continue").transform.position = new Vector3(0.8f, 1.2f, 0f);
-					GameObject.Find("GUI_Exit").transform.position = new Vector3(0.2f, 1.2f, 0f);
-					GameObject.Find("GUI_Pause").transform.position = new Vector3(0.95f, 0.935f, 1);
-				}else{
-					onPause = true;
-					Time.timeScale = 0;
-					GameObject.Find("GUI_Continue").transform.position = new Vector3(0.8f, 0.35f, 0f);
-					GameObject.Find("GUI_Exit").transform.position = new Vector3(0.2f, 0.35f, 0f);
-					GameObject.Find("GUI_Pause").transform.position = new Vector3(0.95f, 1.2f, 0f);
-				}
-			}
-		
 		}
 
 		if (life == 3){
@@ -163,6 +146,27 @@ public class PlayerControl : MonoBehaviour {
 		}
 		if (transform.position.x >= 1026){
 			transform.Translate(new Vector3(-2, 0, 0));
+		}
+	}
+	
+	// Keys are read each frame: FixedUpdate misses a press and stops while paused.
+	void Update () {
+		if (isAlive){
+			if (Input.GetKeyDown(KeyCode.Escape)){
+				if (Time.timeScale == 0){
+					onPause = false;
+					Time.timeScale = 1;
+					GameObject.Find("GUI_Continue").transform.position = new Vector3(0.8f, 1.2f, 0f);
+					GameObject.Find("GUI_Exit").transform.position = new Vector3(0.2f, 1.2f, 0f);
+					GameObject.Find("GUI_Pause").transform.position = new Vector3(0.95f, 0.935f, 1);
+				}else{
+					onPause = true;
+					Time.timeScale = 0;
+					GameObject.Find("GUI_Continue").transform.position = new Vector3(0.8f, 0.35f, 0f);
+					GameObject.Find("GUI_Exit").transform.position = new Vector3(0.2f, 0.35f, 0f);
+					GameObject.Find("GUI_Pause").transform.position = new Vector3(0.95f, 1.2f, 0f);
+				}
+			}
 		}
 	}
 	

@@ -40,6 +40,10 @@ public class Quit : MonoBehaviour {
     {
         string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 
+		// The banner of an earlier start is released first.
+		if (bannerView != null){
+			bannerView.Destroy();
+		}
         // Create a 320x50 banner at the top of the screen.
         bannerView = new GoogleMobileAds.Api.BannerView(adUnitId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Top);
 

@@ -84,6 +84,8 @@ public class GameTests {
 		Assert.Equal(1.5f, At("GUI_Exit_Table").y);
 		Assert.Equal(1.2f, At("YES_Button").y);
 		Assert.NotEqual(standing, At("Play_Button").y);
+		Do("level Menu");
+		Assert.Contains("ad: banner YOUR_BANNER_AD_UNIT_ID 320x50 at Top destroyed", output.ToString());
 	}
 
 	[Fact]
@@ -133,6 +135,8 @@ public class GameTests {
 		Do("release LeftArrow", "hold RightArrow", "wait 0.6");
 		Assert.True(Heading() > 0.01f);
 		Do("release RightArrow", "wait 2");
+		Assert.Equal(0f, Heading(), 2);
+		Do("hold LeftArrow", "wait 0.3", "click GUI_Pause", "release LeftArrow", "press Escape", "wait 2");
 		Assert.Equal(0f, Heading(), 2);
 		float x = At("Car").x;
 		Do("tilt 0.5", "wait 0.2");

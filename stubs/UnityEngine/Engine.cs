@@ -11,6 +11,7 @@ namespace UnityEngine {
 		public static Action<string> loader;
 		private static List<Repeating> repeating = new List<Repeating>();
 		private static float time;
+		private static float fixedTime;
 
 		private class Repeating {
 			public MonoBehaviour behaviour;
@@ -30,11 +31,17 @@ namespace UnityEngine {
 			Broadcast("Start");
 		}
 
+		// A frame of 0.02 s: the physics steps of 0.02 s catch up with the scaled time, so none
+		// runs while the time stands still.
 		public static void Frame () {
+			time += 0.02f * Time.timeScale;
+			Time.deltaTime = 0.02f;
+			while (fixedTime + 0.02f <= time + 0.0001f) {
+				fixedTime += 0.02f;
+				Broadcast("FixedUpdate");
+			}
 			Time.deltaTime = 0.02f * Time.timeScale;
-			Broadcast("FixedUpdate");
 			Broadcast("Update");
-			time += Time.deltaTime;
 			foreach (Repeating r in repeating.ToArray()) {
 				if (r.due <= time && objects.Contains(r.behaviour.gameObject)) {
 					r.due += r.rate;

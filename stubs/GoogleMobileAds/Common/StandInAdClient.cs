@@ -1,5 +1,5 @@
-// Stand-in for the ad network: no network; a loaded ad is a blank placeholder, and each show or
-// hide is one console line.
+// Stand-in for the ad network: no network; a loaded ad is a blank placeholder, and each show, hide or
+// destroy is one console line.
 using System;
 using GoogleMobileAds.Api;
 
@@ -48,6 +48,7 @@ namespace GoogleMobileAds.Common
         public void DestroyBannerView()
         {
             loaded = false;
+            Console.WriteLine("ad: " + ad + " destroyed");
         }
 
         public void DestroyInterstitial()
